@@ -121,7 +121,7 @@ namespace MelbeZo
 			if(url == null){
 				return url;}
 			Uri absolute;
-			if(Uri.TryCreate(url, UriKind.Absolute, out absolute)){
+			if(!url.StartsWith("/") && Uri.TryCreate(url, UriKind.Absolute, out absolute)){
 				if((absolute.Scheme == Uri.UriSchemeHttp || absolute.Scheme == Uri.UriSchemeHttps) && string.Compare(absolute.Host, Request.ServerVariables["SERVER_NAME"], true) == 0){
 					return url;}}
 			else if(!url.StartsWith("//") && !url.StartsWith("\\\\") && !url.StartsWith("/\\") && !url.StartsWith("\\/")){

@@ -14,7 +14,7 @@ namespace HexSiteTemplateManager
 		public string bouncePassword = "";
 		public string homePath = "";
 
-		public FormWebsite() : base("Hjemmeside", "Navn", "Mailserver", "Afsenders navn", "Afsenders e-mail", "Bounce mailserver (POP3)", "Bounce brugernavn", "Bounce adgangskode", "Hjemmesti ($homepath$)")
+		public FormWebsite() : base("Hjemmeside", "Navn", "Mailserver", "Afsenders navn", "Afsenders e-mail", "Bounce mailserver", "Bounce brugernavn", "Bounce adgangskode", "Hjemmesti")
 		{
 			Box(6).UseSystemPasswordChar = true;
 		}

@@ -13,7 +13,7 @@ using Xunit;
 namespace MelbeZo.Tests
 {
 	/// <summary>
-	/// Form1 as the program starts it, in a folder of its own (HOME/.config), under Xvfb.
+	/// Form1 as the program starts it, with an application data folder of its own (XDG_CONFIG_HOME), under Xvfb.
 	/// Modal dialogs and message boxes that a click opens are answered, one by one, from a timer.
 	/// </summary>
 	public class Desktop : IDisposable

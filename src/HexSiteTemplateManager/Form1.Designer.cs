@@ -197,7 +197,7 @@ namespace HexSiteTemplateManager
 					tn1.Tag = ti;
 					tn1.Text = x.Attributes.GetNamedItem("name").Value;
 					tn.Nodes.Add(tn1);
-					FolderChildren(tn1, tn1.Tag.ToString(),id,websiteId);
+					FolderChildren(tn1, ti.TemplateId,id,websiteId);
 				}
 			}
 		}
@@ -245,7 +245,7 @@ namespace HexSiteTemplateManager
 		{
 
 			XmlNodeList childSubTemplateNodes = cfgXml.SelectNodes("//template[@id='" + templateId + "']/template");
-			XmlNode templateNode = cfgXml.SelectSingleNode("//templates/template[@id='" + templateId + "']");
+			XmlNode templateNode = cfgXml.SelectSingleNode("//template[@id='" + templateId + "']");
 			string templatePath = templateNode.Attributes.GetNamedItem("path").Value;
 			XmlNode websiteNode = cfgXml.SelectSingleNode("//website[@id='" + websiteId + "']");
 			string homepath = "";
@@ -341,12 +341,12 @@ namespace HexSiteTemplateManager
 		private void toolStripMenuItem1_Click(object sender, System.EventArgs e)
 		{
 			string websiteId = "";
-			if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem")
+			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
 				TemplateItem ti = (TemplateItem)treeView1.SelectedNode.Tag;
 				websiteId = ti.WebsiteId;
 			}
-			else if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem")
+			else if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
 			{
 				WebsiteItem wi = (WebsiteItem)treeView1.SelectedNode.Tag;
 				websiteId = wi.WebsiteId;
@@ -423,16 +423,16 @@ namespace HexSiteTemplateManager
 		private void createTemplate(bool child)
 		{
 			string websiteId = "";
-			if((child) && (treeView1.SelectedNode.Tag.GetType().ToString() != "HexSiteTemplateManager.TemplateItem"))
+			if((child) && ((treeView1.SelectedNode == null) || (treeView1.SelectedNode.Tag.GetType().ToString() != "HexSiteTemplateManager.TemplateItem") || (((TemplateItem)treeView1.SelectedNode.Tag).TemplateId == "0")))
 				MessageBox.Show("Du skal vælge en skabelon", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error); 
 			else
 			{
-				if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem")
+				if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 				{
 					TemplateItem ti = (TemplateItem)treeView1.SelectedNode.Tag;
 					websiteId = ti.WebsiteId;
 				}
-				else if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem")
+				else if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
 				{
 					WebsiteItem wi = (WebsiteItem)treeView1.SelectedNode.Tag;
 					websiteId = wi.WebsiteId;
@@ -464,7 +464,7 @@ namespace HexSiteTemplateManager
 
 						XmlNode templatesNode = cfgXml.SelectSingleNode("//websites/website[@id='" + websiteId + "']/templates");
 						if(child)
-							templatesNode = cfgXml.SelectSingleNode("//websites/website[@id='" + websiteId + "']/templates/template[@id='" + ti.TemplateId + "']");
+							templatesNode = cfgXml.SelectSingleNode("//websites/website[@id='" + websiteId + "']/templates//template[@id='" + ti.TemplateId + "']");
 						templatesNode.AppendChild(templateNode);
 						cfgXml.Save(sCfgPath);
 
@@ -486,8 +486,7 @@ namespace HexSiteTemplateManager
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
 				TreeNode tn = treeView1.SelectedNode;
-				openFileDialog1.ShowDialog();
-				if(openFileDialog1.FileName != "")
+				if(openFileDialog1.ShowDialog() == DialogResult.OK)
 				{
 					XmlNode fileNode = cfgXml.CreateElement("file");
 					XmlAttribute tempAtt = cfgXml.CreateAttribute("id");
@@ -510,12 +509,12 @@ namespace HexSiteTemplateManager
 		private void toolStripMenuItem5_Click(object sender, System.EventArgs e)
 		{
 			string websiteId = "";
-			if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem")
+			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
 				TemplateItem ti = (TemplateItem)treeView1.SelectedNode.Tag;
 				websiteId = ti.WebsiteId;
 			}
-			else if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem")
+			else if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
 			{
 				WebsiteItem wi = (WebsiteItem)treeView1.SelectedNode.Tag;
 				websiteId = wi.WebsiteId;
@@ -545,15 +544,14 @@ namespace HexSiteTemplateManager
 			{
 				TreeNode templateTreeNode = treeView1.SelectedNode;
 				TemplateItem ti = (TemplateItem)templateTreeNode.Tag;
-				saveFileDialog1.ShowDialog();
-				if(saveFileDialog1.FileName != "")
+				if(saveFileDialog1.ShowDialog() == DialogResult.OK)
 				{
 					XmlNode templateNode = cfgXml.SelectSingleNode("//template[@id='" + ti.TemplateId + "']");
 					string sTemplatePath = templateNode.Attributes.GetNamedItem("path").Value;
 					try
 					{
 						// først skal filen kopieres til den angivne mappe
-						File.Copy(sTemplatePath, saveFileDialog1.FileName);
+						File.Copy(sTemplatePath, saveFileDialog1.FileName, true);
 
 						// herefter tilføjes filen til konfigurationsfilen
 						XmlNode fileNode = cfgXml.CreateElement("file");
@@ -605,7 +603,7 @@ namespace HexSiteTemplateManager
 
 		private void toolStripMenuItem8_Click(object sender, EventArgs e)
 		{
-			if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem")
+			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
 				TreeNode tn = treeView1.SelectedNode;
 				TemplateItem ti = (TemplateItem)tn.Tag;
@@ -632,7 +630,7 @@ namespace HexSiteTemplateManager
 
 		private void toolStripMenuItem7_Click(object sender, System.EventArgs e)
 		{
-			if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem")
+			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
 			{
 				TreeNode tn = treeView1.SelectedNode;
 				WebsiteItem wi = (WebsiteItem)tn.Tag;
@@ -682,7 +680,7 @@ namespace HexSiteTemplateManager
 
 		private void toolStripMenuItem9_Click(object sender, EventArgs e)
 		{
-			if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem")
+			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
 				TreeNode tn = treeView1.SelectedNode;
 				TemplateItem ti = (TemplateItem)tn.Tag;
@@ -706,7 +704,7 @@ namespace HexSiteTemplateManager
 		private void toolStripMenuItem10_Click(object sender, EventArgs e)
 		{
 			string websiteId = "";
-			if(treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem")
+			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
 			{
 				WebsiteItem wi = (WebsiteItem)treeView1.SelectedNode.Tag;
 				websiteId = wi.WebsiteId;
@@ -1052,7 +1050,7 @@ namespace HexSiteTemplateManager
             // openFileDialog1
             // 
             this.openFileDialog1.FileName = "Åbn fil";
-            this.openFileDialog1.Filter = "*.htm|*.html";
+            this.openFileDialog1.Filter = "HTML filer (*.htm;*.html)|*.htm;*.html";
             // 
             // saveFileDialog1
             // 

@@ -12,6 +12,8 @@ namespace MelbeZo
 {
 	public class Download : System.Web.UI.Page
 	{
+		private static object downloadsLock = new object();
+
 		protected void PageInit(object sender, System.EventArgs e)
 		{
 		}
@@ -19,18 +21,19 @@ namespace MelbeZo
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			try{
-				if(Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1){
-					XmlDocument xDoc = new XmlDocument();
-					xDoc.Load(Server.MapPath(ConfigurationSettings.AppSettings.Get("DownloadXMLPath")));
+				if(Request.ServerVariables["HTTP_REFERER"] != null && Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1){
+					lock(downloadsLock){
+						XmlDocument xDoc = new XmlDocument();
+						xDoc.Load(Server.MapPath(ConfigurationSettings.AppSettings.Get("DownloadXMLPath")));
 
-					XmlNode xNode = xDoc.SelectSingleNode("//file[@id="+XPathText.Literal(Request.QueryString["id"])+"]");
-					XmlAttribute xAttr = xDoc.CreateAttribute("dlcount");
-					int downloads = int.Parse(xNode.Attributes.GetNamedItem("dlcount").Value);
-					downloads +=1;
-					xAttr.Value = downloads.ToString();
-					xNode.Attributes.Append(xAttr);
-					xDoc.Save(Server.MapPath(ConfigurationSettings.AppSettings.Get("DownloadXMLPath")));
-					Response.Redirect(xNode.Attributes.GetNamedItem("filepath").Value, true);}
+						XmlNode xNode = xDoc.SelectSingleNode("//file[@id="+XPathText.Literal(Request.QueryString["id"])+"]");
+						XmlAttribute xAttr = xDoc.CreateAttribute("dlcount");
+						int downloads = int.Parse(xNode.Attributes.GetNamedItem("dlcount").Value);
+						downloads +=1;
+						xAttr.Value = downloads.ToString();
+						xNode.Attributes.Append(xAttr);
+						xDoc.Save(Server.MapPath(ConfigurationSettings.AppSettings.Get("DownloadXMLPath")));
+						Response.Redirect(xNode.Attributes.GetNamedItem("filepath").Value, true);}}
 				else{
 					Response.Redirect("http://" + Request.ServerVariables["SERVER_NAME"], true);}}
 			catch(Exception ex){

@@ -29,7 +29,7 @@ namespace MelbeZo
 				FormAntiRobotCodeUser = Request.Form["FormAntiRobotCodeUser"].ToLower();}
 
 
-			if(Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1 && FormAntiRobotCode == FormAntiRobotCodeUser){
+			if(Request.ServerVariables["HTTP_REFERER"] != null && Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1 && FormAntiRobotCode == FormAntiRobotCodeUser){
 			
 				string mode = Request.QueryString["mode"];
 				string subject = Request.Form["subject"];
@@ -71,7 +71,8 @@ namespace MelbeZo
 						SmtpMail.Send(message);
 					}
 					catch(Exception ex){
-						Response.Write(ex.Message);}
+						Response.Write(ex.Message);
+						return;}
 							
 					try{
 						MailMessage message = new MailMessage();

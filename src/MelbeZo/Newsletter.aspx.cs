@@ -12,6 +12,8 @@ namespace MelbeZo
 {
 	public class Newsletter : System.Web.UI.Page
 	{
+		private static object subscribersLock = new object();
+
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			string mode = Request.Form["mode"];
@@ -28,7 +30,7 @@ namespace MelbeZo
 			if(Request.Form["FormAntiRobotCodeUser"] != null){
 				FormAntiRobotCodeUser = Request.Form["FormAntiRobotCodeUser"].ToLower();}
 
-			if(Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1 && FormAntiRobotCode == FormAntiRobotCodeUser){
+			if(Request.ServerVariables["HTTP_REFERER"] != null && Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1 && FormAntiRobotCode == FormAntiRobotCodeUser){
 				if(FormAntiRobotCode == FormAntiRobotCodeUser){
 					switch(mode){
 						case "add":
@@ -42,34 +44,36 @@ namespace MelbeZo
 
 		}
 		private void addSubscriber(string firstname, string lastname, string email){
-			XmlDocument xDoc = new XmlDocument();
-			xDoc.Load(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));
-			XmlNode xSub = xDoc.CreateElement("subscriber");
-			XmlAttribute xAttr = xDoc.CreateAttribute("firstname");
-			xAttr.Value = firstname;
-			xSub.Attributes.Append(xAttr);
-			xAttr = xDoc.CreateAttribute("lastname");
-			xAttr.Value = lastname;
-			xSub.Attributes.Append(xAttr);
-			xAttr = xDoc.CreateAttribute("email");
-			xAttr.Value = email;
-			xSub.Attributes.Append(xAttr);
-			xAttr = xDoc.CreateAttribute("datecreated");
-			xAttr.Value = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
-			xSub.Attributes.Append(xAttr);
-			xDoc.DocumentElement.AppendChild(xSub);
-			xDoc.Save(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));
+			lock(subscribersLock){
+				XmlDocument xDoc = new XmlDocument();
+				xDoc.Load(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));
+				XmlNode xSub = xDoc.CreateElement("subscriber");
+				XmlAttribute xAttr = xDoc.CreateAttribute("firstname");
+				xAttr.Value = firstname;
+				xSub.Attributes.Append(xAttr);
+				xAttr = xDoc.CreateAttribute("lastname");
+				xAttr.Value = lastname;
+				xSub.Attributes.Append(xAttr);
+				xAttr = xDoc.CreateAttribute("email");
+				xAttr.Value = email;
+				xSub.Attributes.Append(xAttr);
+				xAttr = xDoc.CreateAttribute("datecreated");
+				xAttr.Value = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
+				xSub.Attributes.Append(xAttr);
+				xDoc.DocumentElement.AppendChild(xSub);
+				xDoc.Save(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));}
 			Response.Redirect(ConfigurationSettings.AppSettings.Get("NewsletterAddRedirectUrl"), true);
 		}
 		
 		private void removeSubscriber(string email){
-			XmlDocument xDoc = new XmlDocument();
-			xDoc.Load(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));
-			XmlNodeList xSubs = xDoc.SelectNodes("//subscriber[@email="+XPathText.Literal(email)+"]");
-			for(int i=0;i<xSubs.Count;i++){
-				xSubs[i].ParentNode.RemoveChild(xSubs[i]);}
+			lock(subscribersLock){
+				XmlDocument xDoc = new XmlDocument();
+				xDoc.Load(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));
+				XmlNodeList xSubs = xDoc.SelectNodes("//subscriber[@email="+XPathText.Literal(email)+"]");
+				for(int i=0;i<xSubs.Count;i++){
+					xSubs[i].ParentNode.RemoveChild(xSubs[i]);}
 	
-			xDoc.Save(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));
+				xDoc.Save(Server.MapPath(ConfigurationSettings.AppSettings.Get("NewsletterXMLPath")));}
 			Response.Redirect(ConfigurationSettings.AppSettings.Get("NewsletterRemoveRedirectUrl"), true);
 		}
 

@@ -96,6 +96,10 @@ namespace MelbeZo.Tests
 				d.Click("toolStripMenuItem4", Fill("OK", "Ny under", "/sti/under.html"));
 				Assert.Equal("/sti/under.html", d.Config().SelectSingleNode("//template[@name='Ny']/template[@name='Ny under']/@path").Value);
 				Assert.Contains(Nodes(d.Tree.Nodes), n => n.Text == "Ny under" && n.Parent.Text == "Ny");
+				d.Select("Ny under");
+				d.Click("toolStripMenuItem4", Fill("OK", "Nederst", "/sti/nederst.html"));
+				Assert.NotNull(d.Config().SelectSingleNode("//template[@name='Ny under']/template[@name='Nederst']"));
+				Assert.Contains(Nodes(d.Tree.Nodes), n => n.Text == "Nederst" && n.Parent.Text == "Ny under");
 			}
 		}
 
@@ -104,11 +108,20 @@ namespace MelbeZo.Tests
 		{
 			using(Desktop d = new Desktop(true))
 			{
+				d.Tree.SelectedNode = null;
+				Assert.Equal(new[] {"Du skal vælge en hjemmeside eller skabelon"}, d.Click("opretSkabelonToolStripMenuItem", Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Vælg en hjemmeside"}, d.Click("toolStripMenuItem7", Reply(DialogResult.OK)));
+				foreach(string item in new[] {"toolStripMenuItem4", "toolStripMenuItem8", "toolStripMenuItem9"})
+					Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click(item, Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Du skal vælge en hjemmeside"}, d.Click("toolStripMenuItem10", Reply(DialogResult.OK)));
+				Assert.Empty(d.Click("toolStripMenuItem1"));
+				Assert.Empty(d.Click("toolStripMenuItem5"));
 				d.Select("Min side");
 				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("toolStripMenuItem4", Reply(DialogResult.OK)));
 				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("opdaterFilerToolStripMenuItem", Reply(DialogResult.OK)));
 				d.Select("Skabeloner");
 				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("opdaterSkabelonToolStripMenuItem", Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("toolStripMenuItem4", Reply(DialogResult.OK)));
 				Assert.Equal(new[] {"Du skal vælge en hjemmeside"}, d.Click("toolStripMenuItem10", Reply(DialogResult.OK)));
 			}
 		}
@@ -149,6 +162,8 @@ namespace MelbeZo.Tests
 				d.Click("tilføjFilToolStripMenuItem", ChooseFile(d.Field<OpenFileDialog>("openFileDialog1"), path));
 				Assert.Equal(path, d.Config().SelectSingleNode("//template[@id='1']/file[2]").InnerText);
 				Assert.Equal(path, d.Files.Items[1].Text);
+				d.Click("tilføjFilToolStripMenuItem", Reply(DialogResult.Cancel));
+				Assert.Equal(2, d.Config().SelectNodes("//template[@id='1']/file").Count);
 
 				d.Files.Items[0].Selected = true;
 				d.Click("toolStripMenuItem6");
@@ -203,6 +218,8 @@ namespace MelbeZo.Tests
 				Assert.Equal(new[] {"Underskabelon(erne) er blevet opdateret"}, d.Click("opdaterSkabelonToolStripMenuItem", Reply(DialogResult.OK)));
 				Assert.Equal("<title>Ny</title>" + Region("content", "Under " + Region("text", "tekst")), File.ReadAllText(Path.Combine(d.Dir, "sub.html")));
 				Assert.Equal("<title>Gammel</title>" + Region("content", "Gammel under " + Region("text", "Underside")), File.ReadAllText(Path.Combine(d.Dir, "subpage.html")));
+				d.Select("Under");
+				Assert.Equal(new[] {"Underskabelon(erne) er blevet opdateret"}, d.Click("opdaterSkabelonToolStripMenuItem", Reply(DialogResult.OK)));
 			}
 		}
 

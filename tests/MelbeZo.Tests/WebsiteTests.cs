@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading.Tasks;
 using System.Xml;
 using Xunit;
 
@@ -22,7 +23,7 @@ namespace MelbeZo.Tests
 				File.WriteAllBytes(file.Key, file.Value);
 		}
 
-		/// <summary>Where the page redirects to.</summary>
+		/// <summary>Where the page redirects to; null when it answers without redirecting.</summary>
 		private static string Post(string page, string form, string referer = Site + "kontakt.html")
 		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Site + page);
@@ -37,10 +38,7 @@ namespace MelbeZo.Tests
 					stream.Write(body, 0, body.Length);
 			}
 			using(HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-			{
-				Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 				return response.Headers["Location"];
-			}
 		}
 
 		private static XmlDocument Data(string name)
@@ -89,6 +87,9 @@ namespace MelbeZo.Tests
 			string reply = mails.Single(m => m.Contains("To: <ole@localhost>"));
 			Assert.Contains("Subject: Tak for din henvendelse, Ole", reply);
 			Assert.Contains("Kære Ole", reply);
+
+			// the mail to the site fails for a From of two addresses: no reply mail, no redirect
+			Assert.Empty(Mail.Sent(() => Assert.Null(Post("Form.aspx", "id=contact&name=Ole&email=ole%40localhost%2C+bo%40localhost&message=Hej"))));
 		}
 
 		[Fact]
@@ -101,12 +102,18 @@ namespace MelbeZo.Tests
 
 			Assert.Equal("/", Post("Newsletter.aspx", "mode=remove&email=anna%40localhost"));
 			Assert.Null(Data("newsletter.xml").SelectSingleNode("//subscriber"));
+
+			ServicePointManager.DefaultConnectionLimit = 10;
+			Parallel.For(0, 10, i => Post("Newsletter.aspx", "mode=add&email=" + i + "%40localhost"));
+			Assert.Equal(10, Data("newsletter.xml").SelectNodes("//subscriber").Count);
 		}
 
 		[Fact]
-		public void AnotherSitesRefererOrAWrongAntiRobotCodeGoesHome()
+		public void NoRefererAnotherSitesOrAWrongAntiRobotCodeGoesHome()
 		{
 			int count = Downloads();
+			foreach(string page in new[] {"Download.aspx?id=1", "Form.aspx", "Newsletter.aspx"})
+				Assert.Equal("http://127.0.0.1", Post(page, "mode=add&email=anna%40localhost", null));
 			Assert.Equal("http://127.0.0.1", Post("Download.aspx?id=1", null, "http://andet.example/"));
 			Assert.Equal(count, Downloads());
 			Assert.Empty(Mail.Sent(() =>

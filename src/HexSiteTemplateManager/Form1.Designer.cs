@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using System.IO;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Drawing;
@@ -131,15 +130,14 @@ namespace HexSiteTemplateManager
 		{  
 			treeView1.Nodes.Clear();
 			listViewFiles.Items.Clear();
-			TreeNode node = new TreeNode();
 
 			XmlNodeList webSiteNodes = cfgXml.SelectNodes("//websites/website");
 		
 			for(int i= 0;i<webSiteNodes.Count; i++) 
 			{  
 				TreeNode tn = new TreeNode(); 
-				tn.Text = webSiteNodes[i].Attributes.GetNamedItem("name").Value.ToString(); 
-				string tid = webSiteNodes[i].Attributes.GetNamedItem("id").Value.ToString(); 
+				tn.Text = webSiteNodes[i].Attributes.GetNamedItem("name").Value; 
+				string tid = webSiteNodes[i].Attributes.GetNamedItem("id").Value; 
 				WebsiteItem wi = new WebsiteItem(); 
 				wi.WebsiteId = tid; 
 				tn.Tag = wi;
@@ -232,8 +230,6 @@ namespace HexSiteTemplateManager
 			}
 			if(!string.IsNullOrEmpty(ti.TemplateId) && ti.TemplateId != "0")
 			{
-				TreeNode tn = treeView1.SelectedNode;
-				ti = (TemplateItem)tn.Tag;
 				UpdateSubTemplates(ti.WebsiteId, ti.TemplateId, false);
 				MessageBox.Show("Underskabelon(erne) er blevet opdateret", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
@@ -298,10 +294,6 @@ namespace HexSiteTemplateManager
 						afslutToolStripMenuItem_Click(null, new EventArgs()); 
 					} 
 				} 
-				else 
-				{ 
-					bool bShowMessageBox = bool.Parse(bShowDialog.ToString()); 
-				} 
 				#endregion 
 			} 
 			catch 
@@ -321,7 +313,7 @@ namespace HexSiteTemplateManager
 		private string getId(string structurename)
 		{
 			XmlNode cfgStructureNode = cfgXml.SelectSingleNode("//configuration//structure");
-			string sId = cfgStructureNode.Attributes.GetNamedItem(structurename).Value.ToString();
+			string sId = cfgStructureNode.Attributes.GetNamedItem(structurename).Value;
 			cfgStructureNode.Attributes.GetNamedItem(structurename).Value = (int.Parse(sId) + 1).ToString();
 			return sId;
 		}

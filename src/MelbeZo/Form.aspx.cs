@@ -31,7 +31,6 @@ namespace MelbeZo
 
 			if(Request.ServerVariables["HTTP_REFERER"] != null && Request.ServerVariables["HTTP_REFERER"].IndexOf(Request.ServerVariables["SERVER_NAME"])>-1 && FormAntiRobotCode == FormAntiRobotCodeUser){
 			
-				string mode = Request.QueryString["mode"];
 				string subject = Request.Form["subject"];
 				string redirecturl = Request.Form["redirecturl"];
 				StringBuilder SB = new StringBuilder("");

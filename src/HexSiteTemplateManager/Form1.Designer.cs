@@ -32,25 +32,25 @@ namespace HexSiteTemplateManager
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
 		private System.Windows.Forms.ToolStripMenuItem genindlæsSkabelonerToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+		private System.Windows.Forms.ToolStripMenuItem udsendNyhedsbrevToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem redigerToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem opretWebsiteToolStripMenuItem;
-		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem3;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
 		private System.Windows.Forms.ToolStripMenuItem opretSkabelonToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
+		private System.Windows.Forms.ToolStripMenuItem opretUnderskabelonToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem tilføjFilToolStripMenuItem;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem5;
+		private System.Windows.Forms.ToolStripMenuItem scanEfterBounceEmailsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
 		private System.Windows.Forms.ToolStripMenuItem opretSideFraSkabelonToolStripMenuItem;
 		private System.Windows.Forms.SaveFileDialog saveFileDialog1;
 		private System.Windows.Forms.ToolStripMenuItem redigerSideToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem6;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem7;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8;
+		private System.Windows.Forms.ToolStripMenuItem fjernFilToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem redigerHjemmesideToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem redigerSkabelonToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem9;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem10;
+		private System.Windows.Forms.ToolStripMenuItem redigerSkabelonSideToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem opdaterHjemmesideToolStripMenuItem;
 		//Bestem stien til konfigurationsfilen.
 		private string sCfgPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\Pelranix\\MelbeZo\\MelbeZo.dat";
 		//Konfigurationsfilen
@@ -330,7 +330,7 @@ namespace HexSiteTemplateManager
 			MessageBox.Show("Data er blevet genindlæst", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
-		private void toolStripMenuItem1_Click(object sender, System.EventArgs e)
+		private void udsendNyhedsbrevToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			string websiteId = "";
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
@@ -468,7 +468,7 @@ namespace HexSiteTemplateManager
 			}
 		}
 
-		private void toolStripMenuItem4_Click(object sender, System.EventArgs e)
+		private void opretUnderskabelonToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			createTemplate(true);
 		}
@@ -498,7 +498,7 @@ namespace HexSiteTemplateManager
 				MessageBox.Show("Du skal vælge en skabelon", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		private void toolStripMenuItem5_Click(object sender, System.EventArgs e)
+		private void scanEfterBounceEmailsToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			string websiteId = "";
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
@@ -580,7 +580,7 @@ namespace HexSiteTemplateManager
 				MessageBox.Show("Du skal vælge en side", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		private void toolStripMenuItem6_Click(object sender, EventArgs e)
+		private void fjernFilToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if(listViewFiles.SelectedItems.Count > 0)
 			{
@@ -593,7 +593,7 @@ namespace HexSiteTemplateManager
 			
 		}
 
-		private void toolStripMenuItem8_Click(object sender, EventArgs e)
+		private void redigerSkabelonToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
@@ -620,7 +620,7 @@ namespace HexSiteTemplateManager
 				MessageBox.Show("Du skal vælge en skabelon", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		private void toolStripMenuItem7_Click(object sender, System.EventArgs e)
+		private void redigerHjemmesideToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
 			{
@@ -670,7 +670,7 @@ namespace HexSiteTemplateManager
 				MessageBox.Show("Vælg en hjemmeside", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
-		private void toolStripMenuItem9_Click(object sender, EventArgs e)
+		private void redigerSkabelonSideToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.TemplateItem"))
 			{
@@ -693,7 +693,7 @@ namespace HexSiteTemplateManager
 			Process.Start("http://vendor.example"); 
 		}
 
-		private void toolStripMenuItem10_Click(object sender, EventArgs e)
+		private void opdaterHjemmesideToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			string websiteId = "";
 			if((treeView1.SelectedNode != null) && (treeView1.SelectedNode.Tag.GetType().ToString() == "HexSiteTemplateManager.WebsiteItem"))
@@ -742,17 +742,17 @@ namespace HexSiteTemplateManager
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.filerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.afslutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.redigerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.opretWebsiteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem7 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
+            this.redigerHjemmesideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.opretSkabelonToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripMenuItem();
+            this.opretUnderskabelonToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.redigerSkabelonToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.redigerSkabelonSideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.tilføjFilToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem6 = new System.Windows.Forms.ToolStripMenuItem();
+            this.fjernFilToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.opretSideFraSkabelonToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.redigerSideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -760,8 +760,8 @@ namespace HexSiteTemplateManager
             this.opdaterFilerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.opdaterSkabelonToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
+            this.udsendNyhedsbrevToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.scanEfterBounceEmailsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.genindlæsSkabelonerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.hjælpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -772,7 +772,7 @@ namespace HexSiteTemplateManager
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.toolStripMenuItem10 = new System.Windows.Forms.ToolStripMenuItem();
+            this.opdaterHjemmesideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
@@ -791,7 +791,7 @@ namespace HexSiteTemplateManager
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.filerToolStripMenuItem,
-            this.toolStripMenuItem2,
+            this.redigerToolStripMenuItem,
             this.funktionerToolStripMenuItem,
             this.hjælpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
@@ -815,25 +815,25 @@ namespace HexSiteTemplateManager
             this.afslutToolStripMenuItem.Text = "Afslut";
             this.afslutToolStripMenuItem.Click += new System.EventHandler(this.afslutToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem2
+            // redigerToolStripMenuItem
             // 
-            this.toolStripMenuItem2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.redigerToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.opretWebsiteToolStripMenuItem,
-            this.toolStripMenuItem7,
-            this.toolStripMenuItem3,
+            this.redigerHjemmesideToolStripMenuItem,
+            this.toolStripSeparator5,
             this.opretSkabelonToolStripMenuItem,
-            this.toolStripMenuItem4,
-            this.toolStripMenuItem8,
-            this.toolStripMenuItem9,
+            this.opretUnderskabelonToolStripMenuItem,
+            this.redigerSkabelonToolStripMenuItem,
+            this.redigerSkabelonSideToolStripMenuItem,
             this.toolStripSeparator4,
             this.tilføjFilToolStripMenuItem,
-            this.toolStripMenuItem6,
+            this.fjernFilToolStripMenuItem,
             this.toolStripSeparator3,
             this.opretSideFraSkabelonToolStripMenuItem,
             this.redigerSideToolStripMenuItem});
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(59, 20);
-            this.toolStripMenuItem2.Text = "Rediger";
+            this.redigerToolStripMenuItem.Name = "redigerToolStripMenuItem";
+            this.redigerToolStripMenuItem.Size = new System.Drawing.Size(59, 20);
+            this.redigerToolStripMenuItem.Text = "Rediger";
             // 
             // opretWebsiteToolStripMenuItem
             // 
@@ -842,17 +842,17 @@ namespace HexSiteTemplateManager
             this.opretWebsiteToolStripMenuItem.Text = "Opret hjemmeside";
             this.opretWebsiteToolStripMenuItem.Click += new System.EventHandler(this.opretWebsiteToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem7
+            // redigerHjemmesideToolStripMenuItem
             // 
-            this.toolStripMenuItem7.Name = "toolStripMenuItem7";
-            this.toolStripMenuItem7.Size = new System.Drawing.Size(271, 22);
-            this.toolStripMenuItem7.Text = "Rediger hjemmeside";
-            this.toolStripMenuItem7.Click += new System.EventHandler(this.toolStripMenuItem7_Click);
+            this.redigerHjemmesideToolStripMenuItem.Name = "redigerHjemmesideToolStripMenuItem";
+            this.redigerHjemmesideToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
+            this.redigerHjemmesideToolStripMenuItem.Text = "Rediger hjemmeside";
+            this.redigerHjemmesideToolStripMenuItem.Click += new System.EventHandler(this.redigerHjemmesideToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem3
+            // toolStripSeparator5
             // 
-            this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Size = new System.Drawing.Size(268, 6);
+            this.toolStripSeparator5.Name = "toolStripSeparator5";
+            this.toolStripSeparator5.Size = new System.Drawing.Size(268, 6);
             // 
             // opretSkabelonToolStripMenuItem
             // 
@@ -861,26 +861,26 @@ namespace HexSiteTemplateManager
             this.opretSkabelonToolStripMenuItem.Text = "Opret skabelon";
             this.opretSkabelonToolStripMenuItem.Click += new System.EventHandler(this.opretSkabelonToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem4
+            // opretUnderskabelonToolStripMenuItem
             // 
-            this.toolStripMenuItem4.Name = "toolStripMenuItem4";
-            this.toolStripMenuItem4.Size = new System.Drawing.Size(271, 22);
-            this.toolStripMenuItem4.Text = "Opret underskabelon";
-            this.toolStripMenuItem4.Click += new System.EventHandler(this.toolStripMenuItem4_Click);
+            this.opretUnderskabelonToolStripMenuItem.Name = "opretUnderskabelonToolStripMenuItem";
+            this.opretUnderskabelonToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
+            this.opretUnderskabelonToolStripMenuItem.Text = "Opret underskabelon";
+            this.opretUnderskabelonToolStripMenuItem.Click += new System.EventHandler(this.opretUnderskabelonToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem8
+            // redigerSkabelonToolStripMenuItem
             // 
-            this.toolStripMenuItem8.Name = "toolStripMenuItem8";
-            this.toolStripMenuItem8.Size = new System.Drawing.Size(271, 22);
-            this.toolStripMenuItem8.Text = "Rediger skabelon/underskabelon";
-            this.toolStripMenuItem8.Click += new System.EventHandler(this.toolStripMenuItem8_Click);
+            this.redigerSkabelonToolStripMenuItem.Name = "redigerSkabelonToolStripMenuItem";
+            this.redigerSkabelonToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
+            this.redigerSkabelonToolStripMenuItem.Text = "Rediger skabelon/underskabelon";
+            this.redigerSkabelonToolStripMenuItem.Click += new System.EventHandler(this.redigerSkabelonToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem9
+            // redigerSkabelonSideToolStripMenuItem
             // 
-            this.toolStripMenuItem9.Name = "toolStripMenuItem9";
-            this.toolStripMenuItem9.Size = new System.Drawing.Size(271, 22);
-            this.toolStripMenuItem9.Text = "Rediger skabelon/underskabelon side";
-            this.toolStripMenuItem9.Click += new System.EventHandler(this.toolStripMenuItem9_Click);
+            this.redigerSkabelonSideToolStripMenuItem.Name = "redigerSkabelonSideToolStripMenuItem";
+            this.redigerSkabelonSideToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
+            this.redigerSkabelonSideToolStripMenuItem.Text = "Rediger skabelon/underskabelon side";
+            this.redigerSkabelonSideToolStripMenuItem.Click += new System.EventHandler(this.redigerSkabelonSideToolStripMenuItem_Click);
             // 
             // toolStripSeparator4
             // 
@@ -894,12 +894,12 @@ namespace HexSiteTemplateManager
             this.tilføjFilToolStripMenuItem.Text = "Tilføj fil";
             this.tilføjFilToolStripMenuItem.Click += new System.EventHandler(this.tilføjFilToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem6
+            // fjernFilToolStripMenuItem
             // 
-            this.toolStripMenuItem6.Name = "toolStripMenuItem6";
-            this.toolStripMenuItem6.Size = new System.Drawing.Size(271, 22);
-            this.toolStripMenuItem6.Text = "Fjern fil";
-            this.toolStripMenuItem6.Click += new System.EventHandler(this.toolStripMenuItem6_Click);
+            this.fjernFilToolStripMenuItem.Name = "fjernFilToolStripMenuItem";
+            this.fjernFilToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
+            this.fjernFilToolStripMenuItem.Text = "Fjern fil";
+            this.fjernFilToolStripMenuItem.Click += new System.EventHandler(this.fjernFilToolStripMenuItem_Click);
             // 
             // toolStripSeparator3
             // 
@@ -925,10 +925,10 @@ namespace HexSiteTemplateManager
             this.funktionerToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.opdaterFilerToolStripMenuItem,
             this.opdaterSkabelonToolStripMenuItem,
-            this.toolStripMenuItem10,
+            this.opdaterHjemmesideToolStripMenuItem,
             this.toolStripSeparator2,
-            this.toolStripMenuItem1,
-            this.toolStripMenuItem5,
+            this.udsendNyhedsbrevToolStripMenuItem,
+            this.scanEfterBounceEmailsToolStripMenuItem,
             this.toolStripSeparator1,
             this.genindlæsSkabelonerToolStripMenuItem});
             this.funktionerToolStripMenuItem.Name = "funktionerToolStripMenuItem";
@@ -954,19 +954,19 @@ namespace HexSiteTemplateManager
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size(278, 6);
             // 
-            // toolStripMenuItem1
+            // udsendNyhedsbrevToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(281, 22);
-            this.toolStripMenuItem1.Text = "Udsend nyhedsbrev";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.udsendNyhedsbrevToolStripMenuItem.Name = "udsendNyhedsbrevToolStripMenuItem";
+            this.udsendNyhedsbrevToolStripMenuItem.Size = new System.Drawing.Size(281, 22);
+            this.udsendNyhedsbrevToolStripMenuItem.Text = "Udsend nyhedsbrev";
+            this.udsendNyhedsbrevToolStripMenuItem.Click += new System.EventHandler(this.udsendNyhedsbrevToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem5
+            // scanEfterBounceEmailsToolStripMenuItem
             // 
-            this.toolStripMenuItem5.Name = "toolStripMenuItem5";
-            this.toolStripMenuItem5.Size = new System.Drawing.Size(281, 22);
-            this.toolStripMenuItem5.Text = "Scan efter bounce e-mails";
-            this.toolStripMenuItem5.Click += new System.EventHandler(this.toolStripMenuItem5_Click);
+            this.scanEfterBounceEmailsToolStripMenuItem.Name = "scanEfterBounceEmailsToolStripMenuItem";
+            this.scanEfterBounceEmailsToolStripMenuItem.Size = new System.Drawing.Size(281, 22);
+            this.scanEfterBounceEmailsToolStripMenuItem.Text = "Scan efter bounce e-mails";
+            this.scanEfterBounceEmailsToolStripMenuItem.Click += new System.EventHandler(this.scanEfterBounceEmailsToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
@@ -1050,12 +1050,12 @@ namespace HexSiteTemplateManager
             this.saveFileDialog1.Filter = "HTML filer (*.html)|*.html";
             this.saveFileDialog1.Title = "Ny side fra skabelon";
             // 
-            // toolStripMenuItem10
+            // opdaterHjemmesideToolStripMenuItem
             // 
-            this.toolStripMenuItem10.Name = "toolStripMenuItem10";
-            this.toolStripMenuItem10.Size = new System.Drawing.Size(281, 22);
-            this.toolStripMenuItem10.Text = "Opdater hjemmeside (skabeloner+filer)";
-            this.toolStripMenuItem10.Click += new System.EventHandler(this.toolStripMenuItem10_Click);
+            this.opdaterHjemmesideToolStripMenuItem.Name = "opdaterHjemmesideToolStripMenuItem";
+            this.opdaterHjemmesideToolStripMenuItem.Size = new System.Drawing.Size(281, 22);
+            this.opdaterHjemmesideToolStripMenuItem.Text = "Opdater hjemmeside (skabeloner+filer)";
+            this.opdaterHjemmesideToolStripMenuItem.Click += new System.EventHandler(this.opdaterHjemmesideToolStripMenuItem_Click);
             // 
             // Form1
             // 

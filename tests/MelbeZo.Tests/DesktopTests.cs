@@ -75,7 +75,7 @@ namespace MelbeZo.Tests
 			{
 				string[] shown = null;
 				d.Select("Min side");
-				d.Click("toolStripMenuItem7", f => { shown = f.Controls.OfType<TextBox>().Select(b => b.Text).ToArray(); Fill("OK", "Omdøbt", null, null, null, null, null, null, "/ny")(f); });
+				d.Click("redigerHjemmesideToolStripMenuItem", f => { shown = f.Controls.OfType<TextBox>().Select(b => b.Text).ToArray(); Fill("OK", "Omdøbt", null, null, null, null, null, null, "/ny")(f); });
 				Assert.Equal(new[] {"Min side", "127.0.0.1", "Ole", "ole@localhost", "127.0.0.1", "bounce", "hemmelig", "/hjem"}, shown);
 				XmlNode website = d.Config().SelectSingleNode("//website[@id='1']");
 				Assert.Equal("Omdøbt", website.Attributes["name"].Value);
@@ -93,11 +93,11 @@ namespace MelbeZo.Tests
 				d.Click("opretSkabelonToolStripMenuItem", Fill("OK", "Ny", "/sti/ny.html"));
 				Assert.Equal("/sti/ny.html", d.Config().SelectSingleNode("//website[@id='1']/templates/template[@name='Ny']/@path").Value);
 				d.Select("Ny");
-				d.Click("toolStripMenuItem4", Fill("OK", "Ny under", "/sti/under.html"));
+				d.Click("opretUnderskabelonToolStripMenuItem", Fill("OK", "Ny under", "/sti/under.html"));
 				Assert.Equal("/sti/under.html", d.Config().SelectSingleNode("//template[@name='Ny']/template[@name='Ny under']/@path").Value);
 				Assert.Contains(Nodes(d.Tree.Nodes), n => n.Text == "Ny under" && n.Parent.Text == "Ny");
 				d.Select("Ny under");
-				d.Click("toolStripMenuItem4", Fill("OK", "Nederst", "/sti/nederst.html"));
+				d.Click("opretUnderskabelonToolStripMenuItem", Fill("OK", "Nederst", "/sti/nederst.html"));
 				Assert.NotNull(d.Config().SelectSingleNode("//template[@name='Ny under']/template[@name='Nederst']"));
 				Assert.Contains(Nodes(d.Tree.Nodes), n => n.Text == "Nederst" && n.Parent.Text == "Ny under");
 			}
@@ -110,19 +110,19 @@ namespace MelbeZo.Tests
 			{
 				d.Tree.SelectedNode = null;
 				Assert.Equal(new[] {"Du skal vælge en hjemmeside eller skabelon"}, d.Click("opretSkabelonToolStripMenuItem", Reply(DialogResult.OK)));
-				Assert.Equal(new[] {"Vælg en hjemmeside"}, d.Click("toolStripMenuItem7", Reply(DialogResult.OK)));
-				foreach(string item in new[] {"toolStripMenuItem4", "toolStripMenuItem8", "toolStripMenuItem9"})
+				Assert.Equal(new[] {"Vælg en hjemmeside"}, d.Click("redigerHjemmesideToolStripMenuItem", Reply(DialogResult.OK)));
+				foreach(string item in new[] {"opretUnderskabelonToolStripMenuItem", "redigerSkabelonToolStripMenuItem", "redigerSkabelonSideToolStripMenuItem"})
 					Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click(item, Reply(DialogResult.OK)));
-				Assert.Equal(new[] {"Du skal vælge en hjemmeside"}, d.Click("toolStripMenuItem10", Reply(DialogResult.OK)));
-				Assert.Empty(d.Click("toolStripMenuItem1"));
-				Assert.Empty(d.Click("toolStripMenuItem5"));
+				Assert.Equal(new[] {"Du skal vælge en hjemmeside"}, d.Click("opdaterHjemmesideToolStripMenuItem", Reply(DialogResult.OK)));
+				Assert.Empty(d.Click("udsendNyhedsbrevToolStripMenuItem"));
+				Assert.Empty(d.Click("scanEfterBounceEmailsToolStripMenuItem"));
 				d.Select("Min side");
-				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("toolStripMenuItem4", Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("opretUnderskabelonToolStripMenuItem", Reply(DialogResult.OK)));
 				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("opdaterFilerToolStripMenuItem", Reply(DialogResult.OK)));
 				d.Select("Skabeloner");
 				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("opdaterSkabelonToolStripMenuItem", Reply(DialogResult.OK)));
-				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("toolStripMenuItem4", Reply(DialogResult.OK)));
-				Assert.Equal(new[] {"Du skal vælge en hjemmeside"}, d.Click("toolStripMenuItem10", Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Du skal vælge en skabelon"}, d.Click("opretUnderskabelonToolStripMenuItem", Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Du skal vælge en hjemmeside"}, d.Click("opdaterHjemmesideToolStripMenuItem", Reply(DialogResult.OK)));
 			}
 		}
 
@@ -132,7 +132,7 @@ namespace MelbeZo.Tests
 			using(Desktop d = new Desktop(true))
 			{
 				d.Select("Under");
-				d.Click("toolStripMenuItem8", Fill("OK", "Omdøbt", "/sti/ny.html"));
+				d.Click("redigerSkabelonToolStripMenuItem", Fill("OK", "Omdøbt", "/sti/ny.html"));
 				XmlNode template = d.Config().SelectSingleNode("//template[@id='2']");
 				Assert.Equal("Omdøbt", template.Attributes["name"].Value);
 				Assert.Equal("/sti/ny.html", template.Attributes["path"].Value);
@@ -146,7 +146,7 @@ namespace MelbeZo.Tests
 			using(Desktop d = new Desktop(true))
 			{
 				d.Select("Hoved");
-				d.Click("toolStripMenuItem9", Fill("Gem", "<p>Ændret</p>"));
+				d.Click("redigerSkabelonSideToolStripMenuItem", Fill("Gem", "<p>Ændret</p>"));
 				Assert.Equal("<p>Ændret</p>", File.ReadAllText(Path.Combine(d.Dir, "template.html")));
 			}
 		}
@@ -166,7 +166,7 @@ namespace MelbeZo.Tests
 				Assert.Equal(2, d.Config().SelectNodes("//template[@id='1']/file").Count);
 
 				d.Files.Items[0].Selected = true;
-				d.Click("toolStripMenuItem6");
+				d.Click("fjernFilToolStripMenuItem");
 				Assert.Equal(new[] {path}, d.Config().SelectNodes("//template[@id='1']/file").Cast<XmlNode>().Select(n => n.InnerText));
 				Assert.Equal(new[] {path}, d.Files.Items.Cast<ListViewItem>().Select(i => i.Text));
 			}
@@ -229,7 +229,7 @@ namespace MelbeZo.Tests
 			using(Desktop d = new Desktop(true))
 			{
 				d.Select("Min side");
-				Assert.Equal(new[] {"Skabeloner og filer er blevet opdateret"}, d.Click("toolStripMenuItem10", Reply(DialogResult.OK)));
+				Assert.Equal(new[] {"Skabeloner og filer er blevet opdateret"}, d.Click("opdaterHjemmesideToolStripMenuItem", Reply(DialogResult.OK)));
 				Assert.Equal("<title>Ny</title>" + Region("content", "Sidens egen"), File.ReadAllText(Path.Combine(d.Dir, "page.html")));
 				Assert.Equal("<title>Ny</title>" + Region("content", "Under " + Region("text", "Underside")), File.ReadAllText(Path.Combine(d.Dir, "subpage.html")));
 			}
@@ -255,7 +255,7 @@ namespace MelbeZo.Tests
 			{
 				string subscribers = d.Write("newsletter.xml", "<subscribers><subscriber firstname=\"Anna\" lastname=\"Hansen\" email=\"anna@localhost\" /><subscriber firstname=\"Bo\" lastname=\"Jensen\" email=\"bo@localhost\" /></subscribers>");
 				d.Select("Min side");
-				d.Click("toolStripMenuItem1");
+				d.Click("udsendNyhedsbrevToolStripMenuItem");
 				using(FormNewsletter f = Application.OpenForms.OfType<FormNewsletter>().Single())
 				{
 					OpenFileDialog dialog = (OpenFileDialog)typeof(FormNewsletter).GetField("openFileDialog1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
@@ -283,7 +283,7 @@ namespace MelbeZo.Tests
 			{
 				string[] found = null;
 				d.Select("Min side");
-				d.Click("toolStripMenuItem5", f =>
+				d.Click("scanEfterBounceEmailsToolStripMenuItem", f =>
 				{
 					Button(f, "Scan").PerformClick();
 					found = f.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToArray();
@@ -296,7 +296,7 @@ namespace MelbeZo.Tests
 				config.Save(d.ConfigPath);
 				d.Click("genindlæsSkabelonerToolStripMenuItem", Reply(DialogResult.OK));
 				d.Select("Min side");
-				List<string> shown = d.Click("toolStripMenuItem5", f => { Button(f, "Scan").PerformClick(); f.Close(); }, Reply(DialogResult.OK));
+				List<string> shown = d.Click("scanEfterBounceEmailsToolStripMenuItem", f => { Button(f, "Scan").PerformClick(); f.Close(); }, Reply(DialogResult.OK));
 				Assert.StartsWith("Det var ikke muligt at scanne postkassen", shown[1]);
 			}
 		}

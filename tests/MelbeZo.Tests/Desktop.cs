@@ -40,8 +40,22 @@ namespace MelbeZo.Tests
 					+ "<template id=\"2\" name=\"Under\" path=\"" + sub + "\"><file id=\"2\">" + subPage + "</file></template></template>"
 					+ "</templates></website></websites></melbezo>");
 			}
+			int checks = UpdateChecks();
 			Form = new Form1();
 			Form.Show();
+			// the update check that the start makes on its own thread is answered before the test goes on, so that it sees no other test's versions.xml
+			for(int i=0;UpdateChecks() == checks;i++)
+			{
+				Assert.True(i < 600, "the start asked for no update");
+				System.Threading.Thread.Sleep(100);
+			}
+		}
+
+		/// <summary>How many update checks the update stand-in has answered, by the host's access log.</summary>
+		private static int UpdateChecks()
+		{
+			string log = Path.Combine(Root, "var/nginx-access.log");
+			return File.Exists(log) ? File.ReadLines(log).Count(l => l.Contains("/update/Service1.asmx")) : 0;
 		}
 
 		public string ConfigPath { get { return Path.Combine(Dir, "Pelranix/MelbeZo/MelbeZo.dat"); } }
